@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="false" CodeFile="WaterBillingRouteSetup.aspx.cs"
+<%@ Page Language="C#" AutoEventWireup="false" CodeBehind="WaterBillingRouteSetup.aspx.cs"
     Inherits="Welririx.MeterManagement.Water.WaterBillingRouteSetup" %>
     <%@ Register TagPrefix="uc1" TagName="ActivityLogControl" Src="../../ActivityLog/pages/ActivityLogControl.ascx" %>
     <%@ Register Assembly="ServerControls" Namespace="Welririx.UI.Web.Controls" TagPrefix="WELRIRIX1" %>
@@ -21,16 +21,19 @@
 
 <welririx1:groupArea ID="gaWaterBillingRouteSetup" LabelID="string_WaterBillingRouteSetup" runat="server">
     <welririx1:editbox ID="ebStartSequence" runat="server" DependsCheckState="checked_0" DependsOn="rbaUpdateSequenceNumberOption"
+        BusComponentID="RouteSetUp" BusProperty="StartSequenceNumber"
         EditBoxMode="Numeric" LabelID="string_StartSeqNo" NumericDecimalPlaces="0" NumericMaximum="999999" NumericMinimum="1"
         ReadOnly="N" Required="NO" ValidateRegEx="None" Width="51px" NumericDigits="6">
         <ValidateErrorText ValidateFail="error_WBSequenceNumberInvalid"/>
         </welririx1:editbox>
     <welririx1:editbox ID="ebSequenceInterval" runat="server" DependsCheckState="checked_0,checked_1" DependsOn="rbaUpdateSequenceNumberOption"
+        BusComponentID="RouteSetUp" BusProperty="SequenceNumberInterval"
         EditBoxMode="Numeric" LabelID="string_Interval" NumericDecimalPlaces="0" NumericMaximum="999999" NumericMinimum="1"
         ReadOnly="N" Required="NO" ValidateRegEx="None" Width="51px" NumericDigits="6">
         <ValidateErrorText ValidateFail="error_WBSequenceIntervalInvalid"/>
         </welririx1:editbox>
     <welririx1:RadioButtonArray ID="rbaUpdateSequenceNumberOption" runat="server" DontTranslateChoiceText="False"
+        BusComponentID="RouteSetUp" BusProperty="UpdateSequenceNumberOption"
         LabelID="string_UpdateSeqOption" OnChange="OnChangeUpdateSequenceNumberOption" RepeatColumns="1">
         <welririx1:RadioButtonArrayItem ID="rbaUseNextAvailable" runat="server" LabelID="string_UseNextAvail"
             Value="U">
@@ -41,5 +44,5 @@
             <HelpDescription><Content LabelID="hlp_Renumber"></Content></HelpDescription>
         </welririx1:RadioButtonArrayItem>
     </welririx1:RadioButtonArray>
-    <welririx1:ActivityLogControl ID="uActivityLog" runat="server" />
+    <uc1:ActivityLogControl ID="uActivityLog" runat="server" />
 </welririx1:groupArea>

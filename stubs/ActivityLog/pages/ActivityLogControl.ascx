@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<%-- Stand-in for the maker's ActivityLog module. --%>
