@@ -191,7 +191,7 @@ namespace Welririx.MeterManagement.Water
             {
                 if (ValidatePageControls())
                 {
-                    if (rsc.RouteSetupKey > 1)
+                    if (rsc.RouteSetupKey > 0)
                     {
                         rslt += rsc.UpdateRouteSetup();
                     }
