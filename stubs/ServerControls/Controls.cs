@@ -14,6 +14,9 @@ namespace Welririx.UI.Web.Controls
     // The shell's part of a view page: opens or takes its applet, binds the controls, runs what was posted.
     public class Page : System.Web.UI.Page
     {
+        // The activity log: a line for each task run, newest first.
+        public static readonly List<string> ActivityLog = new List<string>();
+
         private VisualApplet m_Applet;
         private Result m_Result = Result.Success;
 
@@ -43,6 +46,8 @@ namespace Welririx.UI.Web.Controls
                 if (item.EventClickName == Request.Form["event"] && item.TaskID != null)
                 {
                     m_Result = m_Applet.Run(item.TaskID);
+                    bool succeeded = m_Result.IsSuccess && Find<EditBox>(this).All(box => box.ErrorText == null);
+                    ActivityLog.Insert(0, string.Format("{0} {1} {2} {3}", DateTime.Now, m_Applet.CurrentUser, item.TaskID, succeeded ? "succeeded" : "failed"));
                 }
             }
         }

@@ -79,5 +79,15 @@ namespace Water.Tests
             Assert.Contains("\"ebStartSequence\" value=\"300\"/>", html);
             Assert.Contains("\"ebSequenceInterval\" value=\"30\"/>", html);
         }
+
+        [Fact]
+        public void ActivityLogListsTheSavesNewestFirst()
+        {
+            HttpClient client = OpenUsingNextAvailable();
+            Save(client, "100", "10");
+            Assert.DoesNotContain("SAVEWATERBILLINGROUTESETUP", Save(client, "", "10"));
+            string html = Send(client, "event=EventActivityLog");
+            Assert.Matches(new Regex("SAVEWATERBILLINGROUTESETUP failed.*SAVEWATERBILLINGROUTESETUP succeeded", RegexOptions.Singleline), html);
+        }
     }
 }
