@@ -203,7 +203,7 @@ namespace Welririx.MeterManagement.Water
             }
             else
             {
-                rslt += new Result(this, (Int64)ResultCodesApplet.NULLCompList, ResultSeverity.Error,
+                rslt += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error,
                     "RouteSetup component is NULL in SaveWaterBillingRouteSetup.");
             }
 
@@ -237,13 +237,13 @@ namespace Welririx.MeterManagement.Water
                 }
                 else
                 {
-                    rslt = new Result(this, (Int64)ResultCodesApplet.FAILEDLoad, ResultSeverity.Error,
+                    rslt = new Result(this, ResultCodesApplet.FAILEDLoad, ResultSeverity.Error,
                         "RouteSetup Load FAILED in LoadRouteSetup.");
                 }
             }
             else
             {
-                rslt += new Result(this, (Int64)ResultCodesApplet.NULLCompList, ResultSeverity.Error,
+                rslt += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error,
                     "RouteSetup component is NULL in LoadRouteSetup.");
             }
 
