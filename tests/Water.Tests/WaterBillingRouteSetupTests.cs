@@ -10,7 +10,7 @@ namespace Water.Tests
     // The screen's jobs, over HTTP against the page that ./start serves. A new client is a new session.
     public class WaterBillingRouteSetupTests
     {
-        private const string Url = "http://127.0.0.1:8080/Microsoft.Recommenders.App/Pages/WaterBillingRouteSetup.aspx";
+        private const string Url = "http://127.0.0.1:8080/Welririx.MeterManagement.Water/Pages/WaterBillingRouteSetup.aspx";
         private const string Change = "change=rbaUpdateSequenceNumberOption&rbaUpdateSequenceNumberOption=";
         private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../src/source/App_Data/Water.db");
 
